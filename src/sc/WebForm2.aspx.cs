@@ -60,7 +60,7 @@ namespace sc
 			g.FillRectangle(new SolidBrush(Color.BurlyWood),rf);
 			g.DrawString(randomNumber.ToString(),f,new SolidBrush(Color.Blue),rf);//画出图来
 
-			image.Save(Server.MapPath("img")+"\\Img.gif",System.Drawing.Imaging.ImageFormat.Gif);
+			image.Save(System.IO.Path.Combine(Server.MapPath("img"),"Img.gif"),System.Drawing.Imaging.ImageFormat.Gif);
 			//保存这个图象
 		}
 

@@ -115,6 +115,8 @@ namespace sc
 				
 
 				Session["s_account"]=sname;
+				if(mydb.ExecuteSqlReturnOne("select * from t_userinfo where s_account='"+sname+"'","i_class")=="1")
+					Session["s_admin"]=sname;
 				Session["email"]=mydb.ExecuteSqlReturnOne("select * from t_userinfo where s_account='"+sname+"'","s_email");
 				Session["date"]=mydb.ExecuteSqlReturnOne("select * from t_userinfo where s_account='"+sname+"'","d_regdate");
 				Response.Write("<script>location.href='manage_control.aspx';</script>");

@@ -141,7 +141,7 @@ namespace sc
 			strSplit=strIP.Split('.');
 			if (strSplit.Length !=4)  return 0;
 			lIP=0;
-			lIP=lIP+ Convert.ToInt32(strSplit[0]) *256 *256 *256;
+			lIP=lIP+ Convert.ToInt64(strSplit[0]) *256 *256 *256;
 			lIP=lIP+ Convert.ToInt32(strSplit[1]) * 256 *256;
 			lIP=lIP+ Convert.ToInt32(strSplit[2]) * 256;
 			lIP=lIP+ Convert.ToInt32(strSplit[3]);

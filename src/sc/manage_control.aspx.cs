@@ -113,6 +113,7 @@ namespace sc
 
         private void InitializeComponent()
         {
+            this.Button1.Click += new EventHandler(this.Button1_Click);
             base.Load += new EventHandler(this.Page_Load);
         }
 

@@ -79,6 +79,8 @@ namespace sc
                     Response.End();
                 }
                 Session["s_account"] = account;
+                if (db.ExecuteSqlReturnOne("select * from t_userinfo where s_password='" + pm.MD5(pass, 16) + "' and s_account='" + account + "' and i_use=1", "i_class") == "1")
+                    Session["s_admin"] = account;
                 Session["emaial"] = account;
                 Session["date"] = "abcdfdf";
                 Response.Write("<script>location.href='manage_control.aspx'</script>");

@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="count.aspx.cs" AutoEventWireup="false" Inherits="sc.count" %>

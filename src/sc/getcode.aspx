@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="getcode.aspx.cs" AutoEventWireup="false" Inherits="sc.getcode" %>

@@ -1,0 +1,11 @@
+<%@ Page language="c#" Codebehind="sc.cs" AutoEventWireup="false" Inherits="sc.manage_Alexa" %>
+<html>
+<head><title><%= s_title %></title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<p><a href="manage_count.aspx">统计中心</a> | <a href="manage.aspx?action=exit">退出</a></p>
+<h2><%= s_title %></h2>
+<p>网站: <%= HttpUtility.HtmlEncode(Convert.ToString(Session["s_weburl"])) %></p>
+</form>
+</body>
+</html>

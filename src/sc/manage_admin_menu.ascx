@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="sc.cs" Inherits="sc.manage_admin_menu" %>
+<p><a href="manage_admin.aspx">管理平台</a> | <a href="manage_admin_user.aspx">会员管理</a> | <a href="manage_admin_news.aspx">公告管理</a> | <a href="manage_admin_cp.aspx">修改密码</a> | <a href="import_network.aspx">导入网络数据</a> | <a href="../TotalSystem/DoSQL.aspx">SQL</a> | <a href="manage_admin.aspx?action=exit">退出</a></p>
