@@ -799,6 +799,18 @@ namespace SC
                 this.folderView.Items.Add(item);
             }
             this.folderView.EndUpdate();
+
+            //
+            // ワーカスレッドでサムネールを作成
+            //
+            if (!this.imageReadWorker.IsBusy)
+            {
+                this.imageReadWorker.RunWorkerAsync();
+            }
+            if (!this.imageRandomReadWorker.IsBusy)
+            {
+                this.imageRandomReadWorker.RunWorkerAsync();
+            }
         } // protected void setFolderView()
 
         /// <summary>
