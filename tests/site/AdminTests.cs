@@ -14,8 +14,7 @@ namespace SiteTests
 			Site.Register(new Browser(), account, "pw");
 			Site.Db.ExecuteSql("update t_userinfo set i_class=1 where s_account='" + account + "'");
 			Browser b = new Browser();
-			b.Get("help.aspx?i=7");
-			b.Post("login1$account", account, "login1$pass", "pw", "login1$Button1", "登录");
+			Site.Login(b, account, "pw");
 			return b;
 		}
 
@@ -57,8 +56,7 @@ namespace SiteTests
 			b.Post("oldpass", "pw", "newpass1", "pw2", "newpass2", "pw2", "Button1", "修改密码");
 			Assert.AreEqual("更新完成!", b.Alert);
 			b = new Browser();
-			b.Get("help.aspx?i=7");
-			b.Post("login1$account", account, "login1$pass", "pw2", "login1$Button1", "登录");
+			Site.Login(b, account, "pw2");
 			Assert.AreEqual("manage_control.aspx", b.Location);
 		}
 

@@ -40,8 +40,7 @@ namespace SiteTests
 		{
 			string account = Site.Db.ExecuteSqlReturnOne("select * from t_webinfo where s_usernumber='" + number + "'", "s_account");
 			Browser member = new Browser();
-			member.Get("help.aspx?i=7");
-			member.Post("login1$account", account, "login1$pass", "pw", "login1$Button1", "登录");
+			Site.Login(member, account, "pw");
 			member.Get(member.Location);
 			Assert.AreEqual("manage_count.aspx", member.Location);
 			member.Get("manage_count.aspx");

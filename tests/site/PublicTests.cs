@@ -69,20 +69,17 @@ namespace SiteTests
 			string account = Site.NewAccount();
 			Site.Register(new Browser(), account, "pw1");
 			Browser b = new Browser();
-			b.Get("help.aspx?i=7");
-			b.Post("login1$account", account, "login1$pass", "pw1", "login1$Button1", "登录");
+			Site.Login(b, account, "pw1");
 			Assert.AreEqual("manage_control.aspx", b.Location);
 			b.Get("manage_control.aspx");
 			Assert.AreEqual("manage_count.aspx", b.Location);
 
 			b = new Browser();
-			b.Get("help.aspx?i=7");
-			b.Post("login1$account", account, "login1$pass", "bad", "login1$Button1", "登录");
+			Site.Login(b, account, "bad");
 			Assert.AreEqual("登录失败!", b.Alert);
 
 			Site.Db.ExecuteSql("update t_userinfo set i_use=0 where s_account='" + account + "'");
-			b.Get("help.aspx?i=7");
-			b.Post("login1$account", account, "login1$pass", "pw1", "login1$Button1", "登录");
+			Site.Login(b, account, "pw1");
 			Assert.AreEqual("警告：该账号已禁用!", b.Alert);
 		}
 
@@ -107,8 +104,7 @@ namespace SiteTests
 			b.Get("getpass.aspx");
 			b.Post("account", account, "question", "q", "andwer", "a", "pass1", "pw2", "pass2", "pw2", "button1", "重设密码");
 			Assert.AreEqual("重设成功!!", b.Alert);
-			b.Get("help.aspx?i=7");
-			b.Post("login1$account", account, "login1$pass", "pw2", "login1$Button1", "登录");
+			Site.Login(b, account, "pw2");
 			Assert.AreEqual("manage_control.aspx", b.Location);
 		}
 

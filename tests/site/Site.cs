@@ -30,6 +30,13 @@ namespace SiteTests
 			return Db.ExecuteSqlReturnOne("select * from t_webinfo where s_account='" + account + "'", "s_usernumber");
 		}
 
+		/// <summary>Logs in through the login control (login.ascx on help.aspx).</summary>
+		public static void Login(Browser b, string account, string password)
+		{
+			b.Get("help.aspx?i=7");
+			b.Post("login1$account", account, "login1$pass", password, "login1$Button1", "登录");
+		}
+
 		public static string Sql(DateTime t)
 		{
 			return t.ToString("yyyy-MM-dd HH:mm:ss");
