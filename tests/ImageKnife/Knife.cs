@@ -65,8 +65,14 @@ namespace KnifeTests
 			List<string> seen = new List<string>();
 			Timer timer = new Timer();
 			timer.Interval = 200;
+			DateTime deadline = DateTime.Now.AddSeconds(30);
 			timer.Tick += delegate
 			{
+				// A window left unanswered is cancelled, so no run can hang on it.
+				if (DateTime.Now > deadline)
+					foreach (Form f in new List<Form>(EnumerateForms()))
+						if (f != Form && f.Modal)
+							f.DialogResult = DialogResult.Cancel;
 				foreach (Form f in new List<Form>(EnumerateForms()))
 					if (f != Form && f.Visible && f.Modal && seen.Count < answers.Length && !answered.Contains(f))
 					{
