@@ -35,7 +35,6 @@ namespace SiteTests
 			b.Get("default.aspx");
 			b.Post("account", account, "pass", "pw1", "gvnum", "wrong", "ImageButton1.x", "1", "ImageButton1.y", "1");
 			Assert.AreEqual("警告：验证码错误!", b.Alert);
-			b.Get("manage_count.aspx");
 			b.Get("manage_wh.aspx");
 			Assert.AreEqual("default.aspx", b.Location);
 		}
