@@ -1,5 +1,6 @@
 <%@ Page language="c#" %>
 <%@ Register TagPrefix="uc1" TagName="manage_bottom" Src="manage_bottom.ascx" %>
+<% new milador.PublicMethod().checklogin("s_account"); %>
 <html>
 <head><title>统计中心</title></head>
 <body>

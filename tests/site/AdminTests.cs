@@ -68,13 +68,14 @@ namespace SiteTests
 			b.Get("manage_admin_news.aspx");
 			StringAssert.Contains("<option value=\"9\">系统功能演示</option>", b.Html);
 			b.Post("__EVENTTARGET", "dd1", "dd1", "5");
-			b.Post("dd1", "5", "content1", "联系电话 " + account, "Button1", "保存");
+			string text = "联系电话 <a href=\"help.aspx\">" + account + "</a>";
+			b.Post("dd1", "5", "content1", text, "Button1", "保存");
 			Assert.AreEqual("保存完成!", b.Alert);
 			Assert.AreEqual("manage_admin_news.aspx?dd1=5", b.Location);
 			b.Get(b.Location);
-			StringAssert.Contains(">联系电话 " + account + "</textarea>", b.Html);
+			StringAssert.Contains(">联系电话 &lt;a href=&quot;help.aspx&quot;&gt;" + account + "&lt;/a&gt;</textarea>", b.Html);
 			b.Get("help.aspx?i=5");
-			StringAssert.Contains("联系电话 " + account, b.Html);
+			StringAssert.Contains(text, b.Html);
 		}
 
 		[Test]

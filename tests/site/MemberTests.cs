@@ -104,7 +104,7 @@ namespace SiteTests
 		public void PagesWithoutLoginGoBackHome()
 		{
 			Browser stranger = new Browser();
-			foreach (string page in new string[] { "manage.aspx", "manage_welcome.aspx", "manage_come.aspx", "manage_dp_day.aspx", "manage_down.aspx?d=" + today, "manage_webset.aspx" })
+			foreach (string page in new string[] { "manage.aspx", "manage_welcome.aspx", "manage_come.aspx", "manage_dp_day.aspx", "manage_down.aspx?d=" + today, "manage_webset.aspx", "manage_count.aspx" })
 			{
 				stranger.Get(page);
 				Assert.AreEqual("default.aspx", stranger.Location, page);
