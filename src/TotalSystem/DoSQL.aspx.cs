@@ -22,6 +22,12 @@ namespace TotalSystem
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			//只有管理员可以使用
+			if(Convert.ToString(Session["s_admin"])=="")
+			{
+				Response.Write("<script>location.href='../sc/default.aspx'</script>");
+				Response.End();
+			}
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -66,7 +72,7 @@ namespace TotalSystem
 			Response.Write("<table border=1><tr>");
 			for(int i=0; i <dt.Columns.Count; i++)
 			{
-				Response.Write(string.Format("<td>{0}</td>",dt.Columns[i].ToString()));
+				Response.Write(string.Format("<td>{0}</td>",HttpUtility.HtmlEncode(dt.Columns[i].ToString())));
 			}
 			Response.Write("</tr>");
 			for(int j=0;j<dt.Rows.Count;j++)
@@ -80,7 +86,7 @@ namespace TotalSystem
 					}
 					else
 					{
-						P_Str +=string.Format("<td>{0}</td>",dt.Rows[j][i].ToString());
+						P_Str +=string.Format("<td>{0}</td>",HttpUtility.HtmlEncode(dt.Rows[j][i].ToString()));
 					}
 				}
 				Response.Write(string.Format("<tr>{0}</tr>",P_Str));

@@ -51,12 +51,15 @@ namespace milador
                 SqlDataAdapter da = new SqlDataAdapter(strSql, m_connect);
                 DataSet ds = new DataSet();
                 da.Fill(ds, tbName);
-                CloseConnect();
                 return ds;
             }
             catch (Exception e)
             {
                 throw new Exception(e.Message);
+            }
+            finally
+            {
+                CloseConnect();
             }
         }
 
@@ -68,13 +71,16 @@ namespace milador
 				SqlDataAdapter da = new SqlDataAdapter(strSql, m_connect);
 				DataSet ds = new DataSet();
 				da.Fill(ds);
-				CloseConnect();
 
 				return ds.Tables[0];
 			}
 			catch(Exception e)
 			{
 				throw new Exception(e.Message);
+			}
+			finally
+			{
+				CloseConnect();
 			}
 		}
 
@@ -86,11 +92,14 @@ namespace milador
 				OpenConnect();
 				SqlCommand cmd = new SqlCommand(strSql, m_connect);
 				cmd.ExecuteNonQuery();
-				CloseConnect();
 			}
 			catch(SqlException e)
 			{
 				throw new Exception(e.Message);
+			}
+			finally
+			{
+				CloseConnect();
 			}
 		}
 
@@ -110,11 +119,14 @@ namespace milador
 				}
 			
 				ds.Clear();
-				CloseConnect();
 			}
 			catch(SqlException e)
 			{
 				throw new Exception(e.Message);
+			}
+			finally
+			{
+				CloseConnect();
 			}
 
 			return strValue;
@@ -128,13 +140,16 @@ namespace milador
 				SqlDataAdapter da = new SqlDataAdapter(strSql, m_connect);
 				DataSet ds = new DataSet();
 				da.Fill(ds, "tmp");
-				CloseConnect();
 
 				return ds.Tables["tmp"].Rows.Count;
 			}
 			catch(SqlException e)
 			{
 				throw new Exception(e.Message);
+			}
+			finally
+			{
+				CloseConnect();
 			}
 		}
 
@@ -144,14 +159,20 @@ namespace milador
 			DataSet ds = new DataSet();//这里是分页后用于输出的表
 			DataSet ds2 = new DataSet();//这里是完整的表，用户取得总记录数
 			OpenConnect();
-			SqlCommand SelectCommand = new SqlCommand(sql,m_connect);
-			SqlDataAdapter myCommand = new SqlDataAdapter(SelectCommand);
-			myCommand.Fill(ds2);
-			myCommand.Fill(ds, (page-1)*pagesize, pagesize, "temp");
-			m_currentPage = page;
-			m_count = count;
-			m_pagesize = pagesize;
-			CloseConnect();
+			try
+			{
+				SqlCommand SelectCommand = new SqlCommand(sql,m_connect);
+				SqlDataAdapter myCommand = new SqlDataAdapter(SelectCommand);
+				myCommand.Fill(ds2);
+				myCommand.Fill(ds, (page-1)*pagesize, pagesize, "temp");
+				m_currentPage = page;
+				m_count = count;
+				m_pagesize = pagesize;
+			}
+			finally
+			{
+				CloseConnect();
+			}
 			return ds;
 		}
 

@@ -27,9 +27,10 @@ namespace sc
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			// Items are added on the first load only; postbacks get them back from view state.
+			if(IsPostBack)
+				return;
 			ListItem li=new ListItem("所有","0");
-			// Items are added on every load, including postbacks, so the list can grow with each
-			// button click.
 			dd1.Items.Add(li);
 			li=new ListItem("google","2");
 			dd1.Items.Add(li);
@@ -46,7 +47,7 @@ namespace sc
 			//产生随机数
 			Bitmap image=new Bitmap(36,16);//创建一个位图对象
 			Graphics g=Graphics.FromImage(image);//定义一个图形对象
-			g.FillRectangle(new SolidBrush(Color.White),new Rectangle(0,0,36,16));
+			g.FillRectangle(Brushes.White,new Rectangle(0,0,36,16));
 			Font f=new Font("Times New Roman",10);//创建一个文本输出格式
 			RectangleF rf=new RectangleF(0,0,36,16);
 			byte[] bytes=new byte[4];
@@ -57,10 +58,13 @@ namespace sc
 			// The remainder is 0 to 8998, so the number ranges from 1000 to 9998.
 			int randomNumber=1000+(int)(BitConverter.ToUInt32(bytes,0)%8999);//产生随机数
 			// Fills the whole image again in BurlyWood, covering the white fill above.
-			g.FillRectangle(new SolidBrush(Color.BurlyWood),rf);
-			g.DrawString(randomNumber.ToString(),f,new SolidBrush(Color.Blue),rf);//画出图来
+			g.FillRectangle(Brushes.BurlyWood,rf);
+			g.DrawString(randomNumber.ToString(),f,Brushes.Blue,rf);//画出图来
 
 			image.Save(System.IO.Path.Combine(Server.MapPath("img"),"Img.gif"),System.Drawing.Imaging.ImageFormat.Gif);
+			f.Dispose();
+			g.Dispose();
+			image.Dispose();
 			//保存这个图象
 		}
 

@@ -93,8 +93,8 @@ namespace sc
 		 	get=mydb.SearchValue("select * from t_userinfo where s_password='"+pm.MD5(spass,16)+"' and s_account='"+sname+"'");
 		
 			string checknum;
-			checknum=Session["checknumber"].ToString().ToLower();
-			if(checknum!=yanzheng)
+			checknum=Convert.ToString(Session["checknumber"]).ToLower();
+			if(checknum=="" || checknum!=yanzheng)
 			{
 				Response.Write("<script>alert('警告：验证码错误!');location.href='default.aspx'</script>");
 				Response.End();

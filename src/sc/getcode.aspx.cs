@@ -40,10 +40,11 @@ namespace sc
 			{
 				random.GetBytes(buffer);
 				number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
+				//最低位选数字或字母，其余位选字符
 				if (number % 2 == 0)
-					code = (char)('0' + (char)(number % 10)); //转换整数为对应的字符
+					code = (char)('0' + (char)(number / 2 % 10)); //转换整数为对应的字符
 				else
-					code = (char)('A' + (char)(number % 26)); //转换整数为对应的字符
+					code = (char)('A' + (char)(number / 2 % 26)); //转换整数为对应的字符
 				checkCode += code.ToString();
 			}
 			// 把随机生成的验证码放入Session中
@@ -82,13 +83,15 @@ namespace sc
 					y1 = random.Next(image.Height);
 					y2 = random.Next(image.Height);
              
-					g.DrawLine(new Pen(System.Drawing.Color.Silver),x1,y1,x2,y2);
+					g.DrawLine(Pens.Silver,x1,y1,x2,y2);
 				}
 
 				Font font = new System.Drawing.Font("Arial", 12, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic));
 
 				System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0,0,image.Width,image.Height),System.Drawing.Color.Blue,System.Drawing.Color.DarkRed,1.2f,true);
 				 g.DrawString(checkCode,font,brush,2,2);
+				font.Dispose();
+				brush.Dispose();
 
 				//图片加噪：画图片的前景噪音点
 				int j,r,c;
@@ -100,7 +103,7 @@ namespace sc
 				}
 				
 				//画图片的边框线
-				g.DrawRectangle(new Pen(Color.Silver), 0, 0, image.Width-1, image.Height-1);
+				g.DrawRectangle(Pens.Silver, 0, 0, image.Width-1, image.Height-1);
 				
 				MemoryStream ms = new MemoryStream();
 				image.Save(ms,System.Drawing.Imaging.ImageFormat.Gif);

@@ -63,7 +63,8 @@ namespace sc
 				else
 				{
 					milador.DataAccess mydb=new milador.DataAccess();
-					StreamReader sr = new StreamReader(txtIPFile.Text,System.Text.Encoding.Default);
+					using (StreamReader sr = new StreamReader(txtIPFile.Text,System.Text.Encoding.Default))
+					{
 					string line = "";
 					string ip1 = "";
 					string ip2 = "";
@@ -130,6 +131,7 @@ namespace sc
 					}while (sr.Peek()!=-1);
 					
 					Response.Write("<script>alert('成功导入"+lRecord.ToString()+"条记录！');</script>");
+					}
 				}
 		}
 		

@@ -117,9 +117,10 @@ namespace sc
             else
             {
                 // With a filter set, both counts use today even if a day was chosen, which matches
-                // Button1_Click, since it also searches today only.
+                // Button1_Click, since it also searches today only. The filter picks the rows; each
+                // row counts its own source.
                 str2 = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'";
-                str3 = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl like '" + SqlText(this.para2) + "'";
+                str3 = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl='" + SqlText(webname) + "'";
             }
             num = this.db.SearchValue(str2);
             num2 = this.db.SearchValue(str3);
@@ -146,7 +147,7 @@ namespace sc
                 }
                 return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'").ToString();
             }
-            return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl like '" + SqlText(this.para2) + "'").ToString();
+            return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl='" + SqlText(webname) + "'").ToString();
         }
 
         public string getwebname(string webname)

@@ -30,12 +30,11 @@ namespace sc
 				db=new DataAccess();
 				//创建csv文件放到csv目录下.
 				string pathstr=Server.MapPath(".")+"\\csv\\";
-				// The file name is the day without dashes plus the user number, so "2005-03-07"
-				// for user 12 gives "20050307_12.csv".
-				string filename=strday.Replace("-","");
+				// The file name is the day without dashes or slashes plus the user number, so
+				// "2005-03-07" or "2005/03/07" for user 12 gives "20050307_12.csv".
+				string filename=strday.Replace("-","").Replace("/","");
 				filename=filename+"_"+Session["s_usernumber"].ToString();
 				filename+=".csv";
-				string httpfilename="csv\\"+filename;
 				string basedir=Path.GetFullPath(pathstr);
 				pathstr=pathstr+filename;
 				// Stop without writing if the resolved path leaves the csv folder. The comparison
@@ -79,21 +78,23 @@ namespace sc
 					SW.Write(",");
 					SW.Write(ds.Tables["tmp"].Rows[i]["wh"]);
 					SW.Write(",");
-					SW.Write(ds.Tables["tmp"].Rows[i]["s_curl"]);
+					SW.Write(csvtext(ds.Tables["tmp"].Rows[i]["s_curl"]));
 					SW.Write(",");
-					SW.Write(ds.Tables["tmp"].Rows[i]["s_furl"]);
+					SW.Write(csvtext(ds.Tables["tmp"].Rows[i]["s_furl"]));
 					SW.Write(",");
 					SW.Write(ds.Tables["tmp"].Rows[i]["d_fvisit"]);
 					SW.Write(",");
 					SW.Write(ds.Tables["tmp"].Rows[i]["d_lvisit"]);
 					SW.Write(",");
 					SW.Write(ds.Tables["tmp"].Rows[i]["i_visitnum"]);
-					SW.Write(",");
 				}
 				SW.Close();
-				// The redirect path is relative to this page, so the browser fetches the file from
-				// the csv folder.
-				Response.Redirect(httpfilename);
+				// The file goes to the member through this page, which checks the login, and is then
+				// removed, so the csv folder keeps no one's visits.
+				Response.ContentType="text/csv";
+				Response.AddHeader("Content-Disposition","attachment; filename="+filename);
+				Response.BinaryWrite(File.ReadAllBytes(pathstr));
+				File.Delete(pathstr);
 				Response.End();
 			}
 		}
@@ -105,6 +106,15 @@ namespace sc
 		private static string sqltext(string s)
 		{
 			return s==null?"":s.Replace("'","''");
+		}
+
+		/// <summary>
+		/// Quotes a CSV field that holds a comma, a quote or a line break, doubling its quotes.
+		/// </summary>
+		private static string csvtext(object o)
+		{
+			string s=Convert.ToString(o);
+			return s.IndexOfAny(new char[]{',','"','\r','\n'})<0?s:"\""+s.Replace("\"","\"\"")+"\"";
 		}
 
 		//取得当前周的日期

@@ -60,9 +60,9 @@ namespace sc
 			if((d1.Text!="")&&(d2.Text!=""))
 			{
 				// Style 120 turns d_lvisit into yyyy-mm-dd, so each group is one calendar day,
-				// sorted oldest first.
-				rpttonum=db.SearchValue("select CONVERT(varchar(10), d_lvisit, 120) as dt from t_visitinfo where s_usernumber='"+Session["s_usernumber"]+"' and  d_lvisit between '"+sqltext(d1.Text)+"' and '"+sqltext(d2.Text)+"' group by CONVERT(varchar(10), d_lvisit, 120) order by CONVERT(varchar(10), d_lvisit, 120)");
-				Rpt.DataSource=db.DsPage("select CONVERT(varchar(10), d_lvisit, 120) as dt from t_visitinfo where s_usernumber='"+Session["s_usernumber"]+"' and  d_lvisit between '"+sqltext(d1.Text)+"' and '"+sqltext(d2.Text)+"' group by CONVERT(varchar(10), d_lvisit, 120) order by CONVERT(varchar(10), d_lvisit, 120)",1,10000,rpttonum).Tables[0];
+				// sorted oldest first. The end day counts whole, up to its midnight.
+				rpttonum=db.SearchValue("select CONVERT(varchar(10), d_lvisit, 120) as dt from t_visitinfo where s_usernumber='"+Session["s_usernumber"]+"' and  d_lvisit>='"+sqltext(d1.Text)+"' and datediff(day,d_lvisit,'"+sqltext(d2.Text)+"')>=0 group by CONVERT(varchar(10), d_lvisit, 120) order by CONVERT(varchar(10), d_lvisit, 120)");
+				Rpt.DataSource=db.DsPage("select CONVERT(varchar(10), d_lvisit, 120) as dt from t_visitinfo where s_usernumber='"+Session["s_usernumber"]+"' and  d_lvisit>='"+sqltext(d1.Text)+"' and datediff(day,d_lvisit,'"+sqltext(d2.Text)+"')>=0 group by CONVERT(varchar(10), d_lvisit, 120) order by CONVERT(varchar(10), d_lvisit, 120)",1,10000,rpttonum).Tables[0];
 				Rpt.DataBind();
 			}
 		}

@@ -92,7 +92,7 @@ namespace sc
 				//执行插入新记录的动作
 				db.ExecuteSql("insert into t_userinfo (s_account,s_password,s_email,s_qq,s_question,s_answer,s_passwordview,d_regdate,i_use,i_class) values ('"+account1+"','"+password11+"','"+email1+"','"+qq1+"','"+question1+"','"+answer1+"','"+password11+"','"+DateTime.Now.ToShortDateString()+"',1,0)");
 				//把SESSION传过去
-				Session["s_account"]=account.Text;
+				Session["s_account"]=account1;
 				Session["email"]=email.Text;
 				Session["date"]=DateTime.Now.ToShortDateString();
 							
@@ -104,8 +104,9 @@ namespace sc
 				hour=datime.Hour;
 				minute=datime.Minute;
 				second=datime.Second;
-				string date1=year+""+month+""+day+""+hour+""+minute+""+second;
-				Session["s_usernumber"]=Session["s_account"].ToString().Substring( 1,1) +date1;
+				string date1=year+""+month.ToString("00")+""+day.ToString("00")+""+hour.ToString("00")+""+minute.ToString("00")+""+second.ToString("00");
+				//账号只有一个字符时取该字符
+				Session["s_usernumber"]=Session["s_account"].ToString().Substring(account1.Length>1 ? 1 : 0,1) +date1;
 				//把关于默认网站信息写入
 				db.ExecuteSql("insert into t_webinfo (s_weburl,s_webname,s_webtext,i_webclass,i_private,s_addsort,s_account,s_usernumber,d_regdate,i_use) values ('"+weburl.Text.Replace("'","''")+"','"+webname.Text.Replace("'","''")+"','',1,"+tjvalue+","+tjvalue+",'"+Session["s_account"].ToString().Replace("'","''")+"','"+Session["s_usernumber"].ToString().Replace("'","''")+"','"+DateTime.Now.ToString()+"',1)");
 				Response.Write("<script>location.href='manage_count.aspx';</script>");

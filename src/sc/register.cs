@@ -18,6 +18,7 @@ namespace sc
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			new milador.PublicMethod().checklogin("s_account");
 			s_account=Session["s_account"].ToString();
 		}
 

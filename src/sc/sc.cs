@@ -534,9 +534,12 @@ namespace sc
                     else if (use == "0")
                         db.ExecuteSql("update t_userinfo set i_use=0 where id in (" + id + ")");
 
+                    // Only a page of this folder; its text is encoded for the script string.
+                    if (url == null || !Regex.IsMatch(url, "^[A-Za-z_]+\\.aspx"))
+                        url = "manage_admin_user.aspx";
                     url = url.Replace("*", "&");
 
-                    Response.Write("<script>alert('设置成功!');location.href='" + url + "';</script>");
+                    Response.Write("<script>alert('设置成功!');location.href='" + HttpUtility.JavaScriptStringEncode(url) + "';</script>");
 
                     Response.End();
                 }

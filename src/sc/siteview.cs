@@ -45,7 +45,7 @@ namespace sc
 					s_value=db.ExecuteSqlReturnOne("select * from t_webinfo where s_usernumber='"+u.Replace("'","''")+"'","s_account");
 					if(s_value!="" &&s_value!=null)
 					{
-					Label2.Text=u;
+					Label2.Text=HttpUtility.HtmlEncode(u);
 					s_class=db.ExecuteSqlReturnOne("select * from t_webinfo where s_usernumber='"+u.Replace("'","''")+"'","i_webclass");
 					if(s_class!="" &&s_class!=null)
 					{
@@ -167,6 +167,8 @@ namespace sc
 					Response.Write("<script>location.href='siteviewonline.aspx';</script>");
 					Response.End();
 				}
+				else
+					Response.Write("<script>alert('密码错误!');location.href=top.location.href;</script>");
 			}
 			else
 				Response.Write("<script>alert('执行出错!');location.href=top.location.href;</script>");

@@ -100,6 +100,9 @@ namespace SiteTests
 			Assert.AreEqual("0", Site.Db.ExecuteSqlReturnOne("select * from t_userinfo where id=" + id, "i_use"));
 			b.Get("manage_admin_user.aspx?action=setuse&use=1&idid=" + id + "&url=manage_admin_user.aspx");
 			Assert.AreEqual("1", Site.Db.ExecuteSqlReturnOne("select * from t_userinfo where id=" + id, "i_use"));
+			b.Get("manage_admin_user.aspx?action=setuse&use=1&idid=" + id + "&url=manage_admin_user.aspx?action=search*s_value=o'brien");
+			StringAssert.StartsWith("manage_admin_user.aspx?action=search", b.Location);
+			StringAssert.EndsWith(@"s_value=o\u0027brien", b.Location);
 			b.Get("manage_admin_user.aspx?action=del&idid=" + id);
 			Assert.AreEqual("删除成功!", b.Alert);
 			Assert.AreEqual(0, Site.Db.SearchValue("select * from t_userinfo where id=" + id));
@@ -108,13 +111,17 @@ namespace SiteTests
 		[Test]
 		public void SqlConsoleRunsAStatementAndShowsAQuery()
 		{
-			string caption = Site.NewAccount();
-			Browser b = new Browser();
+			Browser stranger = new Browser();
+			stranger.Get("../TotalSystem/DoSQL.aspx");
+			Assert.AreEqual("../sc/default.aspx", stranger.Location);
+			StringAssert.DoesNotContain("TextBox1", stranger.Html);
+			string caption = Site.NewAccount(), account;
+			Browser b = Admin(out account);
 			b.Get("../TotalSystem/DoSQL.aspx");
-			b.Post("TextBox1", "insert into t_news (txtcaption,txtContent) values ('" + caption + "','')", "Button1", "执行");
+			b.Post("TextBox1", "insert into t_news (txtcaption,txtContent) values ('" + caption + "','<b>')", "Button1", "执行");
 			Assert.AreEqual("命令执行成功", b.Alert);
 			b.Post("TextBox1", "select top 1 txtcaption,txtContent from t_news where txtcaption='" + caption + "'", "Button3", "查询");
-			StringAssert.StartsWith("<table border=1><tr><td>txtcaption</td><td>txtcontent</td></tr><tr><td>" + caption + "</td><td>&nbsp;</td></tr></table>", b.Html);
+			StringAssert.StartsWith("<table border=1><tr><td>txtcaption</td><td>txtcontent</td></tr><tr><td>" + caption + "</td><td>&lt;b&gt;</td></tr></table>", b.Html);
 			b.Post("TextBox1", "select 1", "Button2", "清空");
 			StringAssert.Contains("</textarea>", b.Html);
 			StringAssert.DoesNotContain("select 1", b.Html);

@@ -27,8 +27,17 @@ namespace SiteTests
 		public void DatabaseErrorsReachTheCaller()
 		{
 			DataAccess db = new DataAccess();
-			StringAssert.Contains("t_nosuchtable", Assert.Throws<Exception>(delegate { db.ExecuteSql("insert into t_nosuchtable values (1)"); }).Message);
-			StringAssert.Contains("nosuchcolumn", Assert.Throws<Exception>(delegate { db.SearchValue("select nosuchcolumn from t_news"); }).Message);
+			// Twice as many failures as the pool holds (site.tests.dll.config): each must give its connection back.
+			for (int i = 0; i < 2; i++)
+			{
+				StringAssert.Contains("t_nosuchtable", Assert.Throws<Exception>(delegate { db.ExecuteSql("insert into t_nosuchtable values (1)"); }).Message);
+				StringAssert.Contains("nosuchcolumn", Assert.Throws<Exception>(delegate { db.SearchValue("select nosuchcolumn from t_news"); }).Message);
+				StringAssert.Contains("nosuchcolumn", Assert.Throws<Exception>(delegate { db.ExecuteSqlReturnOne("select nosuchcolumn from t_news", "id"); }).Message);
+				StringAssert.Contains("nosuchcolumn", Assert.Throws<Exception>(delegate { db.CreateDataTable("select nosuchcolumn from t_news"); }).Message);
+				StringAssert.Contains("nosuchcolumn", Assert.Throws<Exception>(delegate { db.CreateDataSet("select nosuchcolumn from t_news", "t"); }).Message);
+				StringAssert.Contains("nosuchcolumn", Assert.Catch(delegate { db.DsPage("select nosuchcolumn from t_news", 1, 5, 5); }).Message);
+			}
+			Assert.AreEqual(1, db.SearchValue("select 1"));
 		}
 	}
 }

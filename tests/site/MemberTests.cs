@@ -104,7 +104,7 @@ namespace SiteTests
 		public void PagesWithoutLoginGoBackHome()
 		{
 			Browser stranger = new Browser();
-			foreach (string page in new string[] { "manage.aspx", "manage_welcome.aspx", "manage_come.aspx", "manage_dp_day.aspx", "manage_down.aspx?d=" + today, "manage_webset.aspx", "manage_count.aspx" })
+			foreach (string page in new string[] { "manage.aspx", "manage_welcome.aspx", "manage_come.aspx", "manage_dp_day.aspx", "manage_down.aspx?d=" + today, "manage_webset.aspx", "manage_count.aspx", "register.aspx" })
 			{
 				stranger.Get(page);
 				Assert.AreEqual("default.aspx", stranger.Location, page);
@@ -144,6 +144,9 @@ namespace SiteTests
 			b.Post("TextBox1", "%ref1%", "Button1", "筛选");
 			StringAssert.Contains("ref1.example", b.Html);
 			StringAssert.DoesNotContain("直接输入网址或书签", b.Html);
+			b.Post("TextBox1", "%1%", "Button1", "筛选");
+			StringAssert.Contains("http://ref1.example/x</a></td><td>2</td>", b.Html);
+			StringAssert.Contains("直接输入网址或书签</td><td>1</td>", b.Html);
 			b.Post("Button2", "重置");
 			Assert.AreEqual("manage_come.aspx", b.Location);
 			b.Get("manage_come.aspx?d=" + yesterday);
@@ -183,7 +186,7 @@ namespace SiteTests
 		[Test]
 		public void CompareDays()
 		{
-			Compare("manage_dp_day.aspx", today + " 23:59:59");
+			Compare("manage_dp_day.aspx", today);
 			StringAssert.Contains("<td>" + yesterday + "</td><td>2</td><td>1</td><td>1</td><td>2</td>", b.Html);
 			StringAssert.Contains("<td>" + today + "</td><td>6</td><td>3</td><td>3</td><td>2</td>", b.Html);
 		}
@@ -231,12 +234,15 @@ namespace SiteTests
 		{
 			b.Get("manage_down.aspx");
 			StringAssert.Contains("<a href='?d=" + today + "'>", b.Html);
-			b.Get("manage_down.aspx?d=" + today);
-			StringAssert.EndsWith("/sc/csv/" + today.Replace("-", "") + "_" + number + ".csv", b.Url.AbsolutePath);
-			string[] lines = b.Html.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-			Assert.AreEqual(4, lines.Length);
-			StringAssert.StartsWith("IP地址,来自地区,", lines[0]);
-			StringAssert.StartsWith("10.0.0.1,900101,WinXP,IE,1024X768,http://site/a.html,http://ref1.example/x,", lines[1]);
+			foreach (string day in new string[] { today, today.Replace("-", "/") })
+			{
+				b.Get("manage_down.aspx?d=" + day);
+				string[] lines = b.Html.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+				Assert.AreEqual(4, lines.Length, day);
+				StringAssert.StartsWith("IP地址,来自地区,", lines[0]);
+				StringAssert.StartsWith("10.0.0.1,900101,WinXP,IE,1024X768,http://site/a.html,http://ref1.example/x,", lines[1]);
+			}
+			Assert.Throws<System.Net.WebException>(delegate { new Browser().Get("csv/" + today.Replace("-", "") + "_" + number + ".csv"); }, "the file is the member's alone");
 		}
 
 		[Test]

@@ -31,6 +31,9 @@ namespace SiteTests
 			Browser b = new Browser();
 			string account = Site.NewAccount();
 			Site.Register(new Browser(), account, "pw1");
+			b.Get("default.aspx");
+			b.Post("account", account, "pass", "pw1", "gvnum", "", "ImageButton1.x", "1", "ImageButton1.y", "1");
+			Assert.AreEqual("警告：验证码错误!", b.Alert, "no code was ever shown");
 			b.Get("getcode.aspx");
 			b.Get("default.aspx");
 			b.Post("account", account, "pass", "pw1", "gvnum", "wrong", "ImageButton1.x", "1", "ImageButton1.y", "1");
@@ -60,6 +63,10 @@ namespace SiteTests
 			Site.Register(b, account, "pw2");
 			StringAssert.StartsWith("该账号已经存在", b.Alert);
 			Assert.AreEqual(1, Site.Db.SearchValue("select * from t_userinfo where s_account='" + account + "'"));
+			Site.Db.ExecuteSql("delete from t_userinfo where s_account='x'");
+			Site.Db.ExecuteSql("delete from t_webinfo where s_account='x'");
+			number = Site.Register(new Browser(), "x", "pw1");
+			StringAssert.IsMatch("^x[0-9]+$", number);
 		}
 
 		[Test]
@@ -158,6 +165,9 @@ namespace SiteTests
 			Assert.AreEqual("siteviewonline.aspx", b.Location);
 			b.Get("siteviewonline.aspx");
 			StringAssert.Contains(number, b.Html);
+			number = Site.Register(new Browser(), "t<" + account, "pw1");
+			b.Get("siteview.aspx?u=" + Uri.EscapeDataString(number));
+			StringAssert.Contains("&lt;" + number.Substring(1), b.Html);
 			b.Get("siteview.aspx?u=nosuchsite");
 			StringAssert.Contains("读取数据出错!", b.Html);
 		}
@@ -239,6 +249,7 @@ namespace SiteTests
 			StringAssert.IsMatch("^[^<]+!<html>", b.Html); // the cookie's text, as this client hands back its UTF-8 bytes
 			b.Post("dd1", "3", "Button4", "显示选择");
 			StringAssert.Contains("si:=2<BR>sv:=3", b.Html);
+			Assert.AreEqual(3, System.Text.RegularExpressions.Regex.Matches(b.Html, "<option").Count);
 		}
 	}
 }
