@@ -165,17 +165,17 @@ namespace SC
         private void exportWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             String[] args = e.Argument as String[];
-            bool errorOccurred = false;
+            bool finished = true;
             try
             {
-                errorOccurred = work(args[0], args[1], args[2]);
+                finished = work(args[0], args[1], args[2]);
             }
             catch (Exception exp)
             {
                 String msg = exp.Message;
                 MessageBox.Show(msg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            e.Cancel = errorOccurred;
+            e.Cancel = !finished;
         }
 
         /// <summary>

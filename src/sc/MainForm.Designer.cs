@@ -1033,11 +1033,13 @@ namespace SC
             // 
             this.imageReadWorker.WorkerSupportsCancellation = true;
             this.imageReadWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.imageReadWorker_DoWork);
+            this.imageReadWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.thumbnailWorker_RunWorkerCompleted);
             // 
             // imageRandomReadWorker
             // 
             this.imageRandomReadWorker.WorkerSupportsCancellation = true;
             this.imageRandomReadWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.imageRandomReadWorker_DoWork);
+            this.imageRandomReadWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.thumbnailWorker_RunWorkerCompleted);
             // 
             // MainForm
             // 

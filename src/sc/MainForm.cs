@@ -23,6 +23,7 @@ namespace SC
 
         /// <summary>
         /// サムネール画像キャッシュ
+        /// Keyed by full path, so files of the same name in two folders stay apart.
         /// </summary>
         protected Dictionary<string, Image> thumbnailCache = new Dictionary<string, Image>();
 
@@ -456,13 +457,17 @@ namespace SC
                 {
                     break;
                 }
-                this.workingProgressBar.Value++;
+                if (this.currentNode.Next != null)
+                {
+                    this.workingProgressBar.Value++;
+                }
                 this.currentNode = this.currentNode.Next;
             }
             if (this.currentNode == null)
             {
                 // An unknown name falls back to the first file.
                 this.currentNode = this.m_list.First;
+                this.workingProgressBar.Value = this.workingProgressBar.Minimum;
             }
         } // protected void moveImage(string fileName)
 
@@ -631,8 +636,12 @@ namespace SC
         {
             // Redraws from the unmarked image, so earlier rubber bands, highlights and removed
             // fills disappear. Copying into a new Bitmap keeps the overlays off imageCache. The
-            // old displayed image is disposed only after the new one is assigned. currentNode must
-            // be set.
+            // old displayed image is disposed only after the new one is assigned. With no image
+            // shown (no folder, or the file failed to load) there is nothing to redraw.
+            if (this.currentNode == null || pictureBox.Image == null)
+            {
+                return;
+            }
             Image oldImage = pictureBox.Image;
             Bitmap bmp = new Bitmap(
                 this.imageCache != null
@@ -659,6 +668,7 @@ namespace SC
                     if (this.imageCache != null)
                     {
                         this.imageCache.Dispose();
+                        this.imageCache = null;
                     }
                     Image oldImage = pictureBox.Image;
                     // imageCache holds the unmarked image so reloadImage can redraw without
@@ -803,13 +813,14 @@ namespace SC
             //
             // ワーカスレッドでサムネールを作成
             //
+            // Each worker gets its own copy of the list, which a later folder or sort can't change.
             if (!this.imageReadWorker.IsBusy)
             {
-                this.imageReadWorker.RunWorkerAsync();
+                this.imageReadWorker.RunWorkerAsync(new List<FileInfo>(this.m_list));
             }
             if (!this.imageRandomReadWorker.IsBusy)
             {
-                this.imageRandomReadWorker.RunWorkerAsync();
+                this.imageRandomReadWorker.RunWorkerAsync(new List<FileInfo>(this.m_list));
             }
         } // protected void setFolderView()
 
@@ -821,17 +832,23 @@ namespace SC
             DoWorkEventArgs e)
         {
             Thread.CurrentThread.Priority = ThreadPriority.Normal;
-            foreach (FileInfo fileInfo in this.m_list)
+            foreach (FileInfo fileInfo in (List<FileInfo>)e.Argument)
             {
                 Image thumbNail;
+                if (this.imageReadWorker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
 
                 // Files already cached are skipped, so a file drawn by folderView_DrawItem or read
                 // by the other worker is not read again.
-                if (!this.thumbnailCache.TryGetValue(fileInfo.Name, out thumbNail))
+                if (!this.tryGetThumbnail(fileInfo.FullName, out thumbNail))
                 {
+                    FileStream stream = null;
                     try
                     {
-                        FileStream stream = System.IO.File.OpenRead(fileInfo.FullName);
+                        stream = System.IO.File.OpenRead(fileInfo.FullName);
                         // The two false flags skip embedded colour management and full image data
                         // validation while reading.
                         Image image = Bitmap.FromStream(stream, false, false);
@@ -867,16 +884,22 @@ namespace SC
                         // another thread may have added it after TryGetValue.
                         lock (this.thumbnailCache)
                         {
-                            if ( ! this.thumbnailCache.ContainsKey(fileInfo.Name))
+                            if ( ! this.thumbnailCache.ContainsKey(fileInfo.FullName))
                             {
-                                this.thumbnailCache.Add(fileInfo.Name, thumbNail);
+                                this.thumbnailCache.Add(fileInfo.FullName, thumbNail);
                             }
                         }
                         image.Dispose();
-                        stream.Close();
                     }
                     catch (Exception)
                     {
+                    }
+                    finally
+                    {
+                        if (stream != null)
+                        {
+                            stream.Close();
+                        }
                     }
                     // Pauses 10 ms after each file it tries, read or not, to yield the CPU.
                     Thread.Sleep(10);
@@ -904,17 +927,23 @@ namespace SC
                 // The position counter restarts each pass, so every pass begins with the first
                 // file.
                 cnt = 0;
-                foreach (FileInfo fileInfo in this.m_list)
+                foreach (FileInfo fileInfo in (List<FileInfo>)e.Argument)
                 {
                     Image thumbNail;
+                    if (this.imageRandomReadWorker.CancellationPending)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
 
                     if (cnt++ % stepcnt == 0)
                     {
-                        if (!this.thumbnailCache.TryGetValue(fileInfo.Name, out thumbNail))
+                        if (!this.tryGetThumbnail(fileInfo.FullName, out thumbNail))
                         {
+                            FileStream stream = null;
                             try
                             {
-                                FileStream stream = System.IO.File.OpenRead(fileInfo.FullName);
+                                stream = System.IO.File.OpenRead(fileInfo.FullName);
                                 Image image = Bitmap.FromStream(stream, false, false);
                                 int w, h;
                                 if (image.Width > image.Height)
@@ -940,26 +969,56 @@ namespace SC
 
                                 lock (this.thumbnailCache)
                                 {
-                                    if ( ! this.thumbnailCache.ContainsKey(fileInfo.Name))
+                                    if ( ! this.thumbnailCache.ContainsKey(fileInfo.FullName))
                                     {
-                                        this.thumbnailCache.Add(fileInfo.Name, thumbNail);
+                                        this.thumbnailCache.Add(fileInfo.FullName, thumbNail);
                                     }
                                 }
                                 image.Dispose();
                                 // Unlike imageReadWorker, this worker pauses only after a
                                 // successful read.
-                                stream.Close();
                                 // 処理を他に譲る
                                 Thread.Sleep(10);
                             }
                             catch (Exception)
                             {
                             }
+                            finally
+                            {
+                                if (stream != null)
+                                {
+                                    stream.Close();
+                                }
+                            }
                         }
                     }
                 }
             }
         } // private void imageRandomReadWorker_DoWork()
+
+        /// <summary>
+        /// A worker that setFolderView cancelled while it was busy starts again on the list now
+        /// shown.
+        /// </summary>
+        private void thumbnailWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            if (e.Cancelled && !worker.IsBusy)
+            {
+                worker.RunWorkerAsync(new List<FileInfo>(this.m_list));
+            }
+        }
+
+        /// <summary>
+        /// Looks a thumbnail up under the cache's lock, which the workers and the UI thread share.
+        /// </summary>
+        protected bool tryGetThumbnail(string fullName, out Image thumbNail)
+        {
+            lock (this.thumbnailCache)
+            {
+                return this.thumbnailCache.TryGetValue(fullName, out thumbNail);
+            }
+        }
 
         /// <summary>
         /// 画像ファイルを読み込む。
@@ -1213,6 +1272,11 @@ namespace SC
         /// </summary>
         private void pictureBox_MouseDown(object sender, MouseEventArgs e)
         {
+            // With no image shown there is nothing to mark.
+            if (this.currentNode == null || pictureBox.Image == null)
+            {
+                return;
+            }
             if ((e.Button & MouseButtons.Left) != 0)
             {
                 // Reloading clears any highlight or leftover rubber band before a new drag.
@@ -1256,6 +1320,10 @@ namespace SC
         private void pictureBox_MouseMove(object sender, MouseEventArgs e)
         {
             Boolean isMoving = false;
+            if (this.currentNode == null || pictureBox.Image == null)
+            {
+                return;
+            }
 
             // Without Shift, a left drag draws a dashed rubber band straight onto the screen.
             // Nothing drawn here is kept in the image.
@@ -1367,6 +1435,10 @@ namespace SC
         /// </summary>
         private void pictureBox_MouseUp(object sender, MouseEventArgs e)
         {
+            if (this.currentNode == null || pictureBox.Image == null)
+            {
+                return;
+            }
             // A left drag without Shift adds a rectangle. The box rectangle is clipped to the
             // image, and a click without movement adds nothing because width and height must be
             // positive.
@@ -1974,11 +2046,26 @@ namespace SC
             int w, h;
 
             // Runs on the UI thread. A thumbnail not yet cached is made here with the workers'
-            // size rule and stored under the same file-name key.
-            if (!this.thumbnailCache.TryGetValue(item.Text, out image))
+            // size rule and stored under the same full-path key.
+            if (!this.tryGetThumbnail((String) item.Tag, out image))
             {
-                FileStream stream = System.IO.File.OpenRead((String) item.Tag);
-                Image tmpImage = Bitmap.FromStream(stream, false, false);
+                FileStream stream = null;
+                Image tmpImage;
+                try
+                {
+                    stream = System.IO.File.OpenRead((String) item.Tag);
+                    tmpImage = Bitmap.FromStream(stream, false, false);
+                }
+                catch (Exception)
+                {
+                    // An unreadable file is drawn as a plain item, with no thumbnail.
+                    if (stream != null)
+                    {
+                        stream.Close();
+                    }
+                    e.DrawDefault = true;
+                    return;
+                }
                 if (tmpImage.Width > tmpImage.Height)
                 {
                     //
@@ -2002,9 +2089,9 @@ namespace SC
 
                 lock (this.thumbnailCache)
                 {
-                    if ( ! this.thumbnailCache.ContainsKey(item.Text))
+                    if ( ! this.thumbnailCache.ContainsKey((String) item.Tag))
                     {
-                        this.thumbnailCache.Add(item.Text, image);
+                        this.thumbnailCache.Add((String) item.Tag, image);
                     }
                 }
                 tmpImage.Dispose();

@@ -55,6 +55,7 @@ namespace SC
                 // written.
                 if (exportWorker.CancellationPending)
                 {
+                    brush.Dispose();
                     return false;
                 }
                 else

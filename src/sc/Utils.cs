@@ -309,7 +309,8 @@ namespace SC
                     Graphics g = Graphics.FromImage(bmp);
                     // Copies the area r of the source to the origin of a bitmap of r's size.
                     g.DrawImage(bmpImage, 0, 0, r, GraphicsUnit.Pixel);
-                    bmp.Save(String.Format("{0}\\part_{1}_{2}_{3}_{4}_{5}", directoryName, r.X, r.Y, r.Width, r.Height, fileName));
+                    // Saved in the source's format, which the name's extension keeps.
+                    bmp.Save(String.Format("{0}\\part_{1}_{2}_{3}_{4}_{5}", directoryName, r.X, r.Y, r.Width, r.Height, fileName), srcImage.RawFormat);
                     g.Dispose();
                     bmp.Dispose();
                 }
@@ -338,11 +339,12 @@ namespace SC
                     rect = rectEnumerator.Current;
                     g.FillRectangle(brush, rect);
                 }
-                bmpImage.Save(String.Format("{0}\\neg_{1}", directoryName, fileName));
+                bmpImage.Save(String.Format("{0}\\neg_{1}", directoryName, fileName), srcImage.RawFormat);
                 g.Dispose();
                 bmpImage.Dispose();
                 srcImage.Dispose();
             }
+            brush.Dispose();
         }
     }
 }

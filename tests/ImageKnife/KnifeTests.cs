@@ -52,8 +52,50 @@ namespace KnifeTests
 			System.Collections.Generic.Dictionary<string, Image> thumbnails = k.Get<System.Collections.Generic.Dictionary<string, Image>>("thumbnailCache");
 			for (int i = 0; i < 50 && thumbnails.Count < 3; i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
 			Assert.AreEqual(3, thumbnails.Count);
-			Assert.AreEqual(new Size(90 * 200 / 300, 90), thumbnails["a.png"].Size);
-			Assert.AreEqual(new Size(100, 66), thumbnails["b.png"].Size);
+			Assert.AreEqual(new Size(90 * 200 / 300, 90), thumbnails[Path.Combine(k.Folder, "a.png")].Size);
+			Assert.AreEqual(new Size(100, 66), thumbnails[Path.Combine(k.Folder, "b.png")].Size);
+
+			string other = Directory.CreateDirectory(Path.Combine(k.Folder, "other")).FullName;
+			using (Bitmap wide = new Bitmap(300, 100))
+				wide.Save(Path.Combine(other, "a.png"));
+			k.Get<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = other;
+			k.Modal(delegate { k.Click("openDirectoryMenuItem"); }, Knife.Ok);
+			Assert.AreEqual("1/1", k.Position);
+			for (int i = 0; i < 50 && thumbnails.Count < 4; i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
+			Assert.AreEqual(new Size(100, 33), thumbnails[Path.Combine(other, "a.png")].Size, "the other folder's own a.png");
+		}
+
+		[Test]
+		public void WithNoImageTheMouseMarksNothing()
+		{
+			k.Mouse("Down", MouseButtons.Left, 10, 10);
+			k.Mouse("Up", MouseButtons.Left, 40, 40);
+			k.Mouse("Up", MouseButtons.Right, 10, 10);
+			k.Key(Keys.ShiftKey | Keys.Shift);
+			k.Mouse("Move", MouseButtons.None, 10, 10);
+			k.Key(Keys.ShiftKey, false);
+			Assert.AreEqual(0, k.Regions.Count);
+		}
+
+		[Test]
+		public void AnUnreadableImageIsReportedAndSkipped()
+		{
+			File.WriteAllText(Path.Combine(k.Folder, "d.png"), "not an image");
+			System.Collections.Generic.List<Exception> errors = new System.Collections.Generic.List<Exception>();
+			System.Threading.ThreadExceptionEventHandler caught = delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { errors.Add(e.Exception); };
+			Application.ThreadException += caught;
+			try { k.OpenFolder(); k.Get<ListView>("folderView").Refresh(); Application.DoEvents(); }
+			finally { Application.ThreadException -= caught; }
+			CollectionAssert.IsEmpty(errors, "the folder view paints the unreadable file");
+			Assert.AreEqual("1/4", k.Position);
+			k.Click("lastButton");
+			StringAssert.StartsWith("d.png: ", k.Get<ToolStripStatusLabel>("messageStatusLabel").Text);
+			Assert.IsNull(k.Get<PictureBox>("pictureBox").Image);
+			k.Drag(10, 10, 60, 40);
+			k.Modal(delegate { k.Click("colorSelectButton"); }, Knife.Ok);
+			Assert.AreEqual(0, k.Regions.Count);
+			k.Click("firstButton");
+			Assert.AreEqual("a.png", k.Current);
 		}
 
 		[Test]
@@ -224,6 +266,11 @@ namespace KnifeTests
 				CollectionAssert.AreEqual(new string[] { "10,10,50,30" }, other.Regions);
 				Assert.IsTrue(other.Get<ToolStripMenuItem>("r43RateMenuItem").Checked, File.ReadAllText(project));
 				Assert.IsTrue(other.Get<ToolStripButton>("bgTileButton").Checked, File.ReadAllText(project));
+
+				File.Delete(Path.Combine(k.Folder, "b.png"));
+				other.Modal(delegate { other.Click("openXMLMenuItem"); }, Knife.Accept);
+				Assert.AreEqual("a.png", other.Current, "a project's image that is gone falls back to the first");
+				Assert.AreEqual("1/2", other.Position);
 
 				File.WriteAllText(project, "<IKT><Application/></IKT>");
 				CollectionAssert.AreEqual(new string[] { "Open", "Error" }, other.Modal(delegate { other.Click("openXMLMenuItem"); }, Knife.Accept, Knife.Ok));
