@@ -24,7 +24,7 @@ namespace sc
         protected Button Button2;
         public PublicMethod pm;
         public string strD;
-        public string para2;
+        public string filter;
 
         /// <summary>
         /// Doubles single quotes so a value can sit inside a quoted SQL literal. Null converts to
@@ -43,13 +43,13 @@ namespace sc
             int totalRecord = 0;
             int currentpage = 0;
             this.strD = "";
-            this.para2 = "";
+            this.filter = "";
             this.db = new DataAccess();
             // A missing or empty "page" value and a value of 0 both fall back to page 1. Text that
             // isn't a number makes Convert.ToInt32 throw.
-            if (!object.Equals(base.Request["page"], null) && !(base.Request["page"] == ""))
+            if (Request["page"] != null && Request["page"] != "")
             {
-                currentpage = Convert.ToInt32(base.Request["page"]);
+                currentpage = Convert.ToInt32(Request["page"]);
                 if (currentpage == 0)
                 {
                     currentpage = 1;
@@ -59,33 +59,33 @@ namespace sc
             {
                 currentpage = 1;
             }
-            if (!base.IsPostBack)
+            if (!IsPostBack)
             {
                 // The row set is bound only on the first request. On postback the repeater gets
                 // its rows from view state or from Button1_Click, and only the filter text is
                 // stored.
-                if ((base.Request["d"] != "") && (base.Request["d"] != null))
+                if (Request["d"] != "" && Request["d"] != null)
                 {
-                    this.strD = base.Request["d"].ToString();
-                    string str2 = "select s_furl from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' group by s_furl";
-                    totalRecord = this.db.SearchValue(str2);
-                    this.Rpt.DataSource = this.db.DsPage(str2, currentpage, 20, totalRecord).Tables[0];
+                    this.strD = Request["d"];
+                    string sql = "select s_furl from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "' group by s_furl";
+                    totalRecord = this.db.SearchValue(sql);
+                    this.Rpt.DataSource = this.db.DsPage(sql, currentpage, 20, totalRecord).Tables[0];
                     this.Rpt.DataBind();
                     // Carries the chosen day into the pager links, so paging stays on that day.
                     this.db.m_param = "&d=" + this.strD;
                 }
                 else
                 {
-                    totalRecord = this.db.SearchValue("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' group by s_furl");
-                    this.Rpt.DataSource = this.db.DsPage("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' group by s_furl", currentpage, 20, totalRecord).Tables[0];
+                    totalRecord = this.db.SearchValue("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "' group by s_furl");
+                    this.Rpt.DataSource = this.db.DsPage("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "' group by s_furl", currentpage, 20, totalRecord).Tables[0];
                     this.Rpt.DataBind();
                 }
             }
             else
             {
-                // Because para2 is set here, getbb and getnum switch to the LIKE filter for the
+                // Because filter is set here, getbb and getnum switch to the LIKE filter for the
                 // rows that Button1_Click binds.
-                this.para2 = this.TextBox1.Text;
+                this.filter = this.TextBox1.Text;
             }
         }
 
@@ -95,23 +95,19 @@ namespace sc
         /// </summary>
         public string getbb(string webname)
         {
-            string str2;
-            string str3;
-            int num;
-            int num2;
-            int num3;
-            double num4;
-            if (this.para2 == "")
+            string allSql;
+            string sourceSql;
+            if (this.filter == "")
             {
                 if (this.strD != "")
                 {
-                    str2 = "select * from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'";
-                    str3 = "select * from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'";
+                    allSql = "select * from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "'";
+                    sourceSql = "select * from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(Session["s_usernumber"]) + "'";
                 }
                 else
                 {
-                    str2 = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'";
-                    str3 = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'";
+                    allSql = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "'";
+                    sourceSql = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(Session["s_usernumber"]) + "'";
                 }
             }
             else
@@ -119,18 +115,16 @@ namespace sc
                 // With a filter set, both counts use today even if a day was chosen, which matches
                 // Button1_Click, since it also searches today only. The filter picks the rows; each
                 // row counts its own source.
-                str2 = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'";
-                str3 = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl='" + SqlText(webname) + "'";
+                allSql = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "'";
+                sourceSql = "select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "' and s_furl='" + SqlText(webname) + "'";
             }
-            num = this.db.SearchValue(str2);
-            num2 = this.db.SearchValue(str3);
-            num3 = 0;
+            int allVisits = this.db.SearchValue(allSql);
+            int sourceVisits = this.db.SearchValue(sourceSql);
             // The factor (0.1 / n) * 1000 equals 100 / n, so this is a plain percentage. Example:
             // 3 of 12 visits gives 25. Zero total visits divides by zero and yields NaN, and
             // Convert.ToInt32 throws on NaN.
-            num4 = ((num2 * 0.1) / ((double) num)) * 1000.0;
-            num3 = Convert.ToInt32(num4);
-            return ("<table cellpadding=0 cellspacing=0 height=20 align=left border=0 width=80%><tr　height=20><td background='images/line.gif' width='" + num3.ToString() + "%'>&nbsp;</td><td class=font12text>&nbsp;" + num3.ToString() + "%</td></tr></table>");
+            int percent = Convert.ToInt32(((sourceVisits * 0.1) / allVisits) * 1000.0);
+            return "<table cellpadding=0 cellspacing=0 height=20 align=left border=0 width=80%><tr　height=20><td background='images/line.gif' width='" + percent.ToString() + "%'>&nbsp;</td><td class=font12text>&nbsp;" + percent.ToString() + "%</td></tr></table>";
         }
 
         /// <summary>
@@ -139,30 +133,30 @@ namespace sc
         /// </summary>
         public string getnum(string webname)
         {
-            if (this.para2 == "")
+            if (this.filter == "")
             {
                 if (this.strD != "")
                 {
-                    return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'").ToString();
+                    return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,'" + SqlText(this.strD) + "')=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(Session["s_usernumber"]) + "'").ToString();
                 }
-                return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "'").ToString();
+                return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_furl='" + SqlText(webname) + "' and s_usernumber='" + SqlText(Session["s_usernumber"]) + "'").ToString();
             }
-            return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl='" + SqlText(webname) + "'").ToString();
+            return this.db.SearchValue("select * from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "' and s_furl='" + SqlText(webname) + "'").ToString();
         }
 
         public string getwebname(string webname)
         {
             // A source of "1" or null means no referrer and shows the fixed label. Any other value
             // is HTML-encoded.
-            if ((webname != "1") && (webname != null))
+            if (webname != "1" && webname != null)
             {
                 string text = HttpUtility.HtmlEncode(webname);
                 Uri uri;
                 // Only absolute http or https URLs become links. Other schemes are shown as plain
                 // text.
-                if (Uri.TryCreate(webname, UriKind.Absolute, out uri) && ((uri.Scheme == Uri.UriSchemeHttp) || (uri.Scheme == Uri.UriSchemeHttps)))
+                if (Uri.TryCreate(webname, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
                 {
-                    return ("<a href='" + HttpUtility.HtmlAttributeEncode(webname) + "' target=_blank>" + text + "</a>");
+                    return "<a href='" + HttpUtility.HtmlAttributeEncode(webname) + "' target=_blank>" + text + "</a>";
                 }
                 return text;
             }
@@ -175,14 +169,12 @@ namespace sc
         /// </summary>
         public void getweek()
         {
-            int num;
-            DateTime now = new DateTime();
-            TimeSpan diff = new TimeSpan(1, 0, 0, 0);
-            now = DateTime.Now;
-            for (num = 0; num <= 6; num++)
+            DateTime day = DateTime.Now;
+            TimeSpan oneDay = new TimeSpan(1, 0, 0, 0);
+            for (int n = 0; n <= 6; n++)
             {
-                base.Response.Write("<a href='?d=" + now.ToShortDateString() + "'>" + now.Month + "月" + now.Day + "日</a>&nbsp;&nbsp;");
-                now = now.Subtract(diff);
+                Response.Write("<a href='?d=" + day.ToShortDateString() + "'>" + day.Month + "月" + day.Day + "日</a>&nbsp;&nbsp;");
+                day = day.Subtract(oneDay);
             }
         }
 
@@ -196,7 +188,7 @@ namespace sc
         {
             this.Button1.Click += new EventHandler(this.Button1_Click);
             this.Button2.Click += new EventHandler(this.Button2_Click);
-            base.Load += new EventHandler(this.Page_Load);
+            this.Load += new EventHandler(this.Page_Load);
         }
 
         /// <summary>
@@ -206,11 +198,11 @@ namespace sc
         /// </summary>
         private void Button1_Click(object sender, EventArgs e)
         {
-            int num = 0;
+            int count = 0;
             if (this.TextBox1.Text != "")
             {
-                num = this.db.SearchValue("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl like '" + SqlText(this.TextBox1.Text) + "' group by s_furl");
-                this.Rpt.DataSource = this.db.DsPage("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(base.Session["s_usernumber"]) + "' and s_furl like '" + SqlText(this.TextBox1.Text) + "' group by s_furl", 1, 20, num).Tables[0];
+                count = this.db.SearchValue("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "' and s_furl like '" + SqlText(this.TextBox1.Text) + "' group by s_furl");
+                this.Rpt.DataSource = this.db.DsPage("select s_furl from t_visitinfo where datediff(day,d_fvisit,getdate())=0 and s_usernumber='" + SqlText(Session["s_usernumber"]) + "' and s_furl like '" + SqlText(this.TextBox1.Text) + "' group by s_furl", 1, 20, count).Tables[0];
                 this.Rpt.DataBind();
             }
         }
@@ -220,8 +212,8 @@ namespace sc
         /// </summary>
         private void Button2_Click(object sender, EventArgs e)
         {
-            base.Response.Write("<script>location.href='manage_come.aspx';</script>");
-            base.Response.End();
+            Response.Write("<script>location.href='manage_come.aspx';</script>");
+            Response.End();
         }
     }
 }

@@ -114,13 +114,13 @@ namespace sc
         private void InitializeComponent()
         {
             this.Button1.Click += new EventHandler(this.Button1_Click);
-            base.Load += new EventHandler(this.Page_Load);
+            this.Load += new EventHandler(this.Page_Load);
         }
 
         private void Button1_Click(object sender, EventArgs e)
         {
-            base.Response.Write("<Script>location.href='manage_webset.aspx'</Script>");
-            base.Response.End();
+            Response.Write("<Script>location.href='manage_webset.aspx'</Script>");
+            Response.End();
         }
 
         private void Page_Load(object sender, EventArgs e)
@@ -130,16 +130,16 @@ namespace sc
             this.db = new DataAccess();
             // Takes only the first matching row, so an account with several sites always opens the
             // first one the database returns.
-            DataTable bb = this.db.CreateDataTable("select top 1 * from t_webinfo where s_account='" + Convert.ToString(base.Session["s_account"]).Replace("'", "''") + "'");
-            if (bb.Rows.Count > 0)
+            DataTable site = this.db.CreateDataTable("select top 1 * from t_webinfo where s_account='" + Convert.ToString(Session["s_account"]).Replace("'", "''") + "'");
+            if (site.Rows.Count > 0)
             {
                 // Stores the site number and URL in the session, where the statistics pages read
                 // them to scope their queries. With no matching row, the page renders normally and
                 // nothing is stored.
-                base.Session["s_usernumber"] = bb.Rows[0]["s_usernumber"].ToString();
-                base.Session["s_weburl"] = bb.Rows[0]["s_weburl"].ToString();
-                base.Response.Write("<Script>location.href='manage_count.aspx';</Script>");
-                base.Response.End();
+                Session["s_usernumber"] = site.Rows[0]["s_usernumber"].ToString();
+                Session["s_weburl"] = site.Rows[0]["s_weburl"].ToString();
+                Response.Write("<Script>location.href='manage_count.aspx';</Script>");
+                Response.End();
             }
         }
     }
