@@ -81,7 +81,7 @@ namespace sc
                 Session["s_account"] = account;
                 if (db.ExecuteSqlReturnOne("select * from t_userinfo where s_password='" + pm.MD5(pass, 16) + "' and s_account='" + account + "' and i_use=1", "i_class") == "1")
                     Session["s_admin"] = account;
-                Session["emaial"] = account;
+                Session["email"] = account;
                 Session["date"] = "abcdfdf";
                 Response.Write("<script>location.href='manage_control.aspx'</script>");
                 Response.End();
@@ -860,14 +860,14 @@ namespace sc
         }
         public void getweek()
         {
-            System.DateTime currentdaetime;
-            currentdaetime = new System.DateTime();
+            System.DateTime currentdatetime;
+            currentdatetime = new System.DateTime();
             System.TimeSpan oneday = new TimeSpan(1, 0, 0, 0);
-            currentdaetime = System.DateTime.Now;
+            currentdatetime = System.DateTime.Now;
             for (int n = 0; n <= 6; n++)
             {
-                Response.Write("<a href='?d=" + currentdaetime.ToShortDateString() + "'>" + currentdaetime.Month + "月" + currentdaetime.Day + "日</a>&nbsp;&nbsp;");
-                currentdaetime = currentdaetime.Subtract(oneday);
+                Response.Write("<a href='?d=" + currentdatetime.ToShortDateString() + "'>" + currentdatetime.Month + "月" + currentdatetime.Day + "日</a>&nbsp;&nbsp;");
+                currentdatetime = currentdatetime.Subtract(oneday);
             }
         }
 

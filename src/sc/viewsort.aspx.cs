@@ -30,15 +30,15 @@ namespace sc
 			// 在此处放置用户代码以初始化页面
 			int i=0;
 
-			int pp=1;
+			int page=1;
 			if (Request["page"]==""||Request["page"]==null)
-				pp=1;
+				page=1;
 			else
 			{
 				// A non-numeric page value throws here; a zero falls back to page 1.
-				pp=System.Convert.ToInt32(Request["page"]);
-				if (pp==0)
-					pp=1;
+				page=System.Convert.ToInt32(Request["page"]);
+				if (page==0)
+					page=1;
 			}
 
 			// The ranking keeps at most 100 sites by summed i_gonum, counting only sites with
@@ -46,7 +46,7 @@ namespace sc
 			i=db.SearchValue("select top 100 s_usernumber,sum(i_gonum) as ccc from t_visitinfo where s_usernumber in (Select s_usernumber from t_webinfo where i_use=1 and i_private=1 and s_addsort=1) group by s_usernumber order by ccc desc");
 			// Uses the same SQL as the count above with 25 rows per page, so at most four full
 			// pages exist.
-			Rp.DataSource=db.DsPage("select top 100 s_usernumber,sum(i_gonum) as ccc from t_visitinfo where s_usernumber in (Select s_usernumber from t_webinfo where i_use=1 and i_private=1 and s_addsort=1) group by s_usernumber order by ccc desc",pp,25,i).Tables[0];
+			Rp.DataSource=db.DsPage("select top 100 s_usernumber,sum(i_gonum) as ccc from t_visitinfo where s_usernumber in (Select s_usernumber from t_webinfo where i_use=1 and i_private=1 and s_addsort=1) group by s_usernumber order by ccc desc",page,25,i).Tables[0];
 			Rp.DataBind();
 		}
 
@@ -86,56 +86,56 @@ namespace sc
 		/// </summary>
 		public string classname(int i_class)
 		{
-			string sss="";
+			string name="";
 			switch (i_class)
 			{
 				case 1:
-					sss="电脑网络";
+					name="电脑网络";
 					break;
 				case 2:
-					sss="综合网站";
+					name="综合网站";
 					break;
 				case 3:
-					sss="休闲娱乐";
+					name="休闲娱乐";
 					break;
 				case 4:
-					sss="生活资讯";
+					name="生活资讯";
 					break;
 				case 5:
-					sss="文化艺术";
+					name="文化艺术";
 					break;
 				case 6:
-					sss="教育培训";
+					name="教育培训";
 					break;
 				case 7:
-					sss="情感交流";
+					name="情感交流";
 					break;
 				case 8:
-					sss="体育健身";
+					name="体育健身";
 					break;
 				case 9:
-					sss="医药卫生";
+					name="医药卫生";
 					break;
 				case 10:
-					sss="新闻媒体";
+					name="新闻媒体";
 					break;
 				case 11:
-					sss="游戏世界";
+					name="游戏世界";
 					break;
 				case 12:
-					sss="地方热线";
+					name="地方热线";
 					break;
 				case 13:
-					sss="公司企业";
+					name="公司企业";
 					break;
 				case 14:
-					sss="论坛社区";
+					name="论坛社区";
 					break;
 				case 15:
-					sss="其它类别";
+					name="其它类别";
 					break;
 			}
-			return sss;
+			return name;
 		}
 
 		#region Web Form Designer generated code
