@@ -41,7 +41,7 @@ namespace SC
         /// Runs on the worker thread with the arguments from export. It returns false when
         /// cancellation is seen and true when every file has been written.
         /// </summary>
-        protected abstract bool work(string directory, String fileFromat, String ext);
+        protected abstract bool work(string directory, String fileFormat, String ext);
 
         public ExportDialog(IKTFile iktFile)
         {

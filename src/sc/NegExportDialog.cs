@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 
 namespace SC
@@ -25,7 +23,7 @@ namespace SC
         {
             Dictionary<String, List<Rectangle>>.Enumerator enumerator = this.iktFile.getEnumerator();
             Brush brush = new SolidBrush(this.iktFile.rectangleColor);
-            long totalScrapCount = this.iktFile.getSelectedFileCount();
+            long totalFileCount = this.iktFile.getSelectedFileCount();
             long sequence = 0;
             long count = 0;
             while (enumerator.MoveNext())
@@ -63,7 +61,7 @@ namespace SC
                     count++;
                     // For example, 3 of 4 files gives 75. With no files the loop never runs, so
                     // there is no division by zero.
-                    exportWorker.ReportProgress((int)((double)count / (double)totalScrapCount * 100));
+                    exportWorker.ReportProgress((int)((double)count / totalFileCount * 100));
                 }
             }
             brush.Dispose();

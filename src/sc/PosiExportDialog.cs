@@ -51,7 +51,7 @@ namespace SC
                         srcImage.Dispose();
                         return false;
                     }
-                    exportWorker.ReportProgress((int)((double)sequence / (double)totalScrapCount * 100));
+                    exportWorker.ReportProgress((int)((double)sequence / totalScrapCount * 100));
                 }
                 bmpImage.Dispose();
                 srcImage.Dispose();
