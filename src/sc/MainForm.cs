@@ -862,7 +862,7 @@ namespace SC
                             // 横にながいファイル
                             //
                             w = this.folderViewImageList.ImageSize.Width;
-                            h = (int)(image.Height * ((double)w / (double)image.Width));
+                            h = (int)(image.Height * ((double)w / image.Width));
                         }
                         else
                         {
@@ -871,7 +871,7 @@ namespace SC
                             // 縦にながいファイル
                             //
                             h = this.folderViewImageList.ImageSize.Width - 10;
-                            w = (int)(image.Width * ((double)h / (double)image.Height));
+                            w = (int)(image.Width * ((double)h / image.Height));
                         }
 
                         // GetThumbnailImage requires an abort callback; returning false never
@@ -952,7 +952,7 @@ namespace SC
                                     // 横にながいファイル
                                     //
                                     w = this.folderViewImageList.ImageSize.Width;
-                                    h = (int)(image.Height * ((double)w / (double)image.Width));
+                                    h = (int)(image.Height * ((double)w / image.Width));
                                 }
                                 else
                                 {
@@ -961,7 +961,7 @@ namespace SC
                                     // 縦にながいファイル
                                     //
                                     h = this.folderViewImageList.ImageSize.Width - 10;
-                                    w = (int)(image.Width * ((double)h / (double)image.Height));
+                                    w = (int)(image.Width * ((double)h / image.Height));
                                 }
 
                                 thumbNail = image.GetThumbnailImage(
@@ -1025,10 +1025,10 @@ namespace SC
         /// </summary>
         protected void readImageFiles(string directoryPath)
         {
-            DirectoryInfo directorInfo = new DirectoryInfo(directoryPath);
+            DirectoryInfo directoryInfo = new DirectoryInfo(directoryPath);
             Regex regex = this.getFileRegex();
             this.m_list.Clear();
-            this.imageFiles = directorInfo.GetFiles();
+            this.imageFiles = directoryInfo.GetFiles();
             // All directory entries are sorted first and then filtered by the file name pattern,
             // so m_list keeps the chosen order. The order is taken from the sort menu at the time
             // of the call.
@@ -1576,11 +1576,11 @@ namespace SC
                 // width of 90 at 1.333 gives 119, not 120.
                 if (dx > dy)
                 {
-                    dy = (int) ((double)dx * rate);
+                    dy = (int) (dx * rate);
                 }
                 else
                 {
-                    dx = (int) ((double)dy * (1 / rate));
+                    dx = (int) (dy * (1 / rate));
                 }
                 if (xReverse)
                 {
@@ -1633,9 +1633,9 @@ namespace SC
                     // The image is letterboxed: comparing the two ratios decides whether the bars
                     // are at top and bottom or at left and right.
                     float imageRate = 
-                        (float) pictureBox.Image.Width / (float) pictureBox.Image.Height;
+                        (float) pictureBox.Image.Width / pictureBox.Image.Height;
                     float pictureRate = 
-                        (float) pictureBox.Width / (float) pictureBox.Height;
+                        (float) pictureBox.Width / pictureBox.Height;
                     Rectangle imageBounds = new Rectangle(
                         0,
                         0,
@@ -1647,11 +1647,11 @@ namespace SC
                         //
                         // pictureBox より image が横長の時
                         //
-                        conv = (float) pictureBox.Width / (float) pictureBox.Image.Width;
+                        conv = (float) pictureBox.Width / pictureBox.Image.Width;
                         // Example: box 800x600, image 1600x800. conv is 0.5, the shown image is
                         // 400 high, and offsetY is (600 - 400) / 2 = 100. conv is then flipped to
                         // 2 so that it maps box to image.
-                        geoHeight = (int) ((float) pictureBox.Image.Height * conv);
+                        geoHeight = (int) (pictureBox.Image.Height * conv);
                         offsetX = 0;
                         offsetY = (pictureBox.Height - geoHeight) / 2;
                         conv = 1 / conv;
@@ -1661,8 +1661,8 @@ namespace SC
                         //
                         // pictureBox より image が縦長の時
                         //
-                        conv = (float) pictureBox.Height / (float) pictureBox.Image.Height;
-                        geoWidth = (int) ((float) pictureBox.Image.Width * conv);
+                        conv = (float) pictureBox.Height / pictureBox.Image.Height;
+                        geoWidth = (int) (pictureBox.Image.Width * conv);
                         offsetX = (pictureBox.Width - geoWidth) / 2;
                         offsetY = 0;
                         conv = 1 / conv;
@@ -1674,7 +1674,7 @@ namespace SC
                         //
                         offsetX = 0;
                         offsetY = 0;
-                        conv = (float) 1.0;
+                        conv = 1.0f;
                     }
                     // Continuing the example, box point (400,300) maps to ((400 - 0) * 2, (300 -
                     // 100) * 2) = (800,400) in the image. The casts truncate toward zero.
@@ -1750,17 +1750,17 @@ namespace SC
                     int geoWidth;
                     float conv;
                     float imageRate = 
-                        (float) pictureBox.Image.Width / (float) pictureBox.Image.Height;
+                        (float) pictureBox.Image.Width / pictureBox.Image.Height;
                     float pictureRate = 
-                        (float) pictureBox.Width / (float) pictureBox.Height;
+                        (float) pictureBox.Width / pictureBox.Height;
 
                     if (imageRate > pictureRate)
                     {
                         //
                         // pictureBox より image が横長の時
                         //
-                        conv = (float) pictureBox.Width / (float) pictureBox.Image.Width;
-                        geoHeight = (int) ((float) pictureBox.Image.Height * conv);
+                        conv = (float) pictureBox.Width / pictureBox.Image.Width;
+                        geoHeight = (int) (pictureBox.Image.Height * conv);
                         offsetX = 0;
                         offsetY = (pictureBox.Height - geoHeight) / 2;
                         conv = 1 / conv;
@@ -1770,8 +1770,8 @@ namespace SC
                         //
                         // pictureBox より image が縦長の時
                         //
-                        conv = (float) pictureBox.Height / (float) pictureBox.Image.Height;
-                        geoWidth = (int) ((float) pictureBox.Image.Width * conv);
+                        conv = (float) pictureBox.Height / pictureBox.Image.Height;
+                        geoWidth = (int) (pictureBox.Image.Width * conv);
                         offsetX = (pictureBox.Width - geoWidth) / 2;
                         offsetY = 0;
                         conv = 1 / conv;
@@ -1783,7 +1783,7 @@ namespace SC
                         //
                         offsetX = 0;
                         offsetY = 0;
-                        conv = (float) 1.0;
+                        conv = 1.0f;
                     }
 
                     // This is the inverse of convertBoxRectToImageRect. conv maps box to image
@@ -2072,7 +2072,7 @@ namespace SC
                     // 横にながいファイル
                     //
                     w = this.folderViewImageList.ImageSize.Width;
-                    h = (int)(tmpImage.Height * ((double)w / (double)tmpImage.Width));
+                    h = (int)(tmpImage.Height * ((double)w / tmpImage.Width));
                 }
                 else
                 {
@@ -2081,7 +2081,7 @@ namespace SC
                     // 縦にながいファイル
                     //
                     h = this.folderViewImageList.ImageSize.Width-10;
-                    w = (int)(tmpImage.Width * ((double)h / (double)tmpImage.Height));
+                    w = (int)(tmpImage.Width * ((double)h / tmpImage.Height));
                 }
 
                 image = tmpImage.GetThumbnailImage(
